@@ -70,7 +70,7 @@ public class PlayServices : MonoBehaviour {
 
     void SendDistanceScore(int distanceScore)
     {
-        PlayGamesPlatform.Instance.ReportScore(distanceScore, "YOUR_LEADERBOARD_ID", (bool success) =>
+        PlayGamesPlatform.Instance.ReportScore(distanceScore, GPGSIds.leaderboard_highscore, (bool success) =>
         {
 
 
@@ -83,7 +83,7 @@ public class PlayServices : MonoBehaviour {
 
         if (distanceScore >= 25)
         {
-            PlayGamesPlatform.Instance.ReportProgress("YOUR_ACHIEVEMENT_ID_25", 100.0, (bool success) =>
+            PlayGamesPlatform.Instance.ReportProgress(GPGSIds.achievement_25_metres, 100.0, (bool success) =>
             {
 
             });
@@ -91,7 +91,7 @@ public class PlayServices : MonoBehaviour {
 
         if (distanceScore >= 50)
         {
-            PlayGamesPlatform.Instance.ReportProgress("YOUR_ACHIEVEMENT_ID_50", 100.0, (bool success) =>
+            PlayGamesPlatform.Instance.ReportProgress(GPGSIds.achievement_50_metres, 100.0, (bool success) =>
             {
 
             });
@@ -99,7 +99,7 @@ public class PlayServices : MonoBehaviour {
 
         if (distanceScore >= 75)
         {
-            PlayGamesPlatform.Instance.ReportProgress("YOUR_ACHIEVEMENT_ID_75", 100.0, (bool success) =>
+            PlayGamesPlatform.Instance.ReportProgress(GPGSIds.achievement_75_metres, 100.0, (bool success) =>
             {
 
             });
@@ -107,7 +107,7 @@ public class PlayServices : MonoBehaviour {
 
         if (distanceScore >= 100)
         {
-            PlayGamesPlatform.Instance.ReportProgress("YOUR_ACHIEVEMENT_ID_100", 100.0, (bool success) =>
+            PlayGamesPlatform.Instance.ReportProgress(GPGSIds.achievement_100_metres, 100.0, (bool success) =>
             {
 
             });
@@ -116,7 +116,7 @@ public class PlayServices : MonoBehaviour {
 
         if (distanceScore >= 200)
         {
-            PlayGamesPlatform.Instance.ReportProgress("YOUR_ACHIEVEMENT_ID_200", 100.0, (bool success) =>
+            PlayGamesPlatform.Instance.ReportProgress(GPGSIds.achievement_200_metres, 100.0, (bool success) =>
             {
 
             });
@@ -124,7 +124,7 @@ public class PlayServices : MonoBehaviour {
 
         if (distanceScore >= 500)
         {
-            PlayGamesPlatform.Instance.ReportProgress("YOUR_ACHIEVEMENT_ID_500", 100.0, (bool success) =>
+            PlayGamesPlatform.Instance.ReportProgress(GPGSIds.achievement_500_metres, 100.0, (bool success) =>
             {
 
             });
@@ -132,7 +132,7 @@ public class PlayServices : MonoBehaviour {
 
         if (distanceScore >= 1000)
         {
-            PlayGamesPlatform.Instance.ReportProgress("YOUR_ACHIEVEMENT_ID_1000", 100.0, (bool success) =>
+            PlayGamesPlatform.Instance.ReportProgress(GPGSIds.achievement_1000_metres, 100.0, (bool success) =>
             {
 
             });
