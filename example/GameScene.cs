@@ -184,10 +184,11 @@ public class GameScene
         Box(coin, 0.5f, 0.5f, 0.5f, true);
         game.coinPrefab = coin;
 
-        foreach (string button in new[] { "play", "sound", "characters", "back", "pause", "resume", "store1", "store2", "store3", "facebook", "twitter", "instagram", "control" })
+        string[] menuButtons = { "play", "sound", "characters", "back", "pause", "resume", "store1", "store2", "store3", "facebook", "twitter", "instagram", "control" };
+        for (int i = 0; i < menuButtons.Length; i++)
         {
-            int id = scene.taps.Count;
-            scene.taps[button] = () => game.MenuButtons(id);
+            int id = i;
+            scene.taps[menuButtons[i]] = () => game.MenuButtons(id);
         }
         for (int i = 0; i < 5; i++)
         {
@@ -221,10 +222,10 @@ public class GameScene
         }
         if (words.Length == 2 && words[0] == "swipe" && swipes.TryGetValue(words[1], out Vector2 move))
         {
-            Vector2 start = new Vector2(540, 960);
+            Vector2 start = new Vector2(540, 960), end = new Vector2(start.x + move.x, start.y + move.y);
             Swipe(TouchPhase.Began, start);
-            Swipe(TouchPhase.Moved, new Vector2(start.x + move.x, start.y + move.y));
-            Swipe(TouchPhase.Ended, new Vector2(start.x + move.x, start.y + move.y));
+            Swipe(TouchPhase.Moved, end);
+            Swipe(TouchPhase.Ended, end);
             Input.touches = new Touch[0];
             return;
         }

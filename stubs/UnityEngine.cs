@@ -267,7 +267,7 @@ namespace UnityEngine
 
         static bool Running(MonoBehaviour script)
         {
-            return script.enabled && script.gameObject.activeInHierarchy && objects.Contains(script.gameObject);
+            return script.enabled && script.gameObject.activeInHierarchy;
         }
 
         static void Send(MonoBehaviour script, string message, params object[] values)
@@ -477,10 +477,16 @@ namespace UnityEngine
             return values.TryGetValue(key, out int value) ? value : 0;
         }
 
+        /// <summary>
+        /// Writes the file only when the value changes.
+        /// </summary>
         public static void SetInt(string key, int value)
         {
-            values[key] = value;
-            Save();
+            if (!values.TryGetValue(key, out int old) || old != value)
+            {
+                values[key] = value;
+                Save();
+            }
         }
 
         public static bool HasKey(string key)
