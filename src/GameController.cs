@@ -330,7 +330,7 @@ public class GameController : MonoBehaviour
 
                                     if (pocGeneratedWolf >= 4)
                                     {
-                                        q = 0;
+                                        q = -1;
                                         pocGeneratedWolf = 0;
                                     }
                                 }
@@ -507,7 +507,7 @@ public class GameController : MonoBehaviour
 
             if (pocGeneratedObstacles >= 4)
             {
-                w = 0;
+                w = -1;
 
                 pocGeneratedObstacles = 0;
             }
