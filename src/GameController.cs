@@ -104,37 +104,37 @@ public class GameController : MonoBehaviour
         scoreDistance = 0;
 
 
-        GameObject tree = (GameObject) Instantiate(treePrefab, new Vector3(-4, Random.Range(1.0f, 1.8f), 23), Quaternion.identity);
-        GameObject tree1 = (GameObject)Instantiate(treePrefab, new Vector3(-4, Random.Range(1.0f, 1.8f), 14), Quaternion.identity);
-        GameObject tree2 = (GameObject)Instantiate(treePrefab, new Vector3(-4, Random.Range(1.0f, 1.8f), 6), Quaternion.identity);
+        Instantiate(treePrefab, new Vector3(-4, Random.Range(1.0f, 1.8f), 23), Quaternion.identity);
+        Instantiate(treePrefab, new Vector3(-4, Random.Range(1.0f, 1.8f), 14), Quaternion.identity);
+        Instantiate(treePrefab, new Vector3(-4, Random.Range(1.0f, 1.8f), 6), Quaternion.identity);
         
-        GameObject tree3 = (GameObject)Instantiate(treePrefab, new Vector3(-4, Random.Range(1.0f, 1.8f), -4), Quaternion.identity);
+        Instantiate(treePrefab, new Vector3(-4, Random.Range(1.0f, 1.8f), -4), Quaternion.identity);
         
 
-        GameObject tree4 = (GameObject)Instantiate(treePrefab, new Vector3(-5.5f, Random.Range(1.0f, 1.8f), 24), Quaternion.identity);
-        GameObject tree5 = (GameObject)Instantiate(treePrefab, new Vector3(-5.5f, Random.Range(1.0f, 1.8f), 15), Quaternion.identity);
-        GameObject tree6 = (GameObject)Instantiate(treePrefab, new Vector3(-5.5f, Random.Range(1.0f, 1.8f), 6), Quaternion.identity);
-        GameObject tree7 = (GameObject)Instantiate(treePrefab, new Vector3(-5.5f, Random.Range(1.0f, 1.8f), -2), Quaternion.identity);
+        Instantiate(treePrefab, new Vector3(-5.5f, Random.Range(1.0f, 1.8f), 24), Quaternion.identity);
+        Instantiate(treePrefab, new Vector3(-5.5f, Random.Range(1.0f, 1.8f), 15), Quaternion.identity);
+        Instantiate(treePrefab, new Vector3(-5.5f, Random.Range(1.0f, 1.8f), 6), Quaternion.identity);
+        Instantiate(treePrefab, new Vector3(-5.5f, Random.Range(1.0f, 1.8f), -2), Quaternion.identity);
 
 
 
 
 
-        GameObject tree8 = (GameObject)Instantiate(treePrefab, new Vector3(4, Random.Range(1.0f, 1.8f), 24), Quaternion.identity);
-        GameObject tree9 = (GameObject)Instantiate(treePrefab, new Vector3(4, Random.Range(1.0f, 1.8f), 13), Quaternion.identity);
-        GameObject tree10= (GameObject)Instantiate(treePrefab, new Vector3(4, Random.Range(1.0f, 1.8f), 3), Quaternion.identity);
-        GameObject tree11 = (GameObject)Instantiate(treePrefab, new Vector3(4, Random.Range(1.0f, 1.8f), -6), Quaternion.identity);
+        Instantiate(treePrefab, new Vector3(4, Random.Range(1.0f, 1.8f), 24), Quaternion.identity);
+        Instantiate(treePrefab, new Vector3(4, Random.Range(1.0f, 1.8f), 13), Quaternion.identity);
+        Instantiate(treePrefab, new Vector3(4, Random.Range(1.0f, 1.8f), 3), Quaternion.identity);
+        Instantiate(treePrefab, new Vector3(4, Random.Range(1.0f, 1.8f), -6), Quaternion.identity);
 
-        GameObject tree12 = (GameObject)Instantiate(treePrefab, new Vector3(5.5f, Random.Range(1.0f, 1.8f), 23), Quaternion.identity);
-        GameObject tree13 = (GameObject)Instantiate(treePrefab, new Vector3(5.5f, Random.Range(1.0f, 1.8f), 15), Quaternion.identity);
-        GameObject tree14 = (GameObject)Instantiate(treePrefab, new Vector3(5.5f, Random.Range(1.0f, 1.8f), 6), Quaternion.identity);
-        GameObject tree15 = (GameObject)Instantiate(treePrefab, new Vector3(5.5f, Random.Range(1.0f, 1.8f), -2), Quaternion.identity);
+        Instantiate(treePrefab, new Vector3(5.5f, Random.Range(1.0f, 1.8f), 23), Quaternion.identity);
+        Instantiate(treePrefab, new Vector3(5.5f, Random.Range(1.0f, 1.8f), 15), Quaternion.identity);
+        Instantiate(treePrefab, new Vector3(5.5f, Random.Range(1.0f, 1.8f), 6), Quaternion.identity);
+        Instantiate(treePrefab, new Vector3(5.5f, Random.Range(1.0f, 1.8f), -2), Quaternion.identity);
 
         wolf = new GameObject[5];
 
         for (int q = 0; q < wolf.Length; q++)
         {
-            wolf[q] = (GameObject)Instantiate(wolfPrefab, new Vector3(q - 2, 0.83f, 30), Quaternion.identity);
+            wolf[q] = Instantiate(wolfPrefab, new Vector3(q - 2, 0.83f, 30), Quaternion.identity);
             wolf[q].gameObject.SetActive(false);
         }
 
@@ -144,14 +144,14 @@ public class GameController : MonoBehaviour
 
         for (int w = 0; w < obstacles.Length; w++)
         {
-            obstacles[w] = (GameObject)Instantiate(obstaclePrefab, new Vector3(w - 2, 0.5f, -15), Quaternion.Euler(0f, 0f, Random.Range(0, 360)));
+            obstacles[w] = Instantiate(obstaclePrefab, new Vector3(w - 2, 0.5f, -15), Quaternion.Euler(0f, 0f, Random.Range(0, 360)));
             obstacles[w].gameObject.SetActive(false);
         }
 
         generateObstacles = true;
 
         
-        coin = (GameObject)Instantiate(coinPrefab, new Vector3(0, Random.Range(1, 2), -15), Quaternion.identity);
+        coin = Instantiate(coinPrefab, new Vector3(0, Random.Range(1, 2), -15), Quaternion.identity);
         coin.SetActive(false);
 
 
