@@ -310,7 +310,7 @@ public class GameController : MonoBehaviour
                             {
 
                                 pocGeneratedWolf = 0;
-                                for (int q = 0; q < 5; q++)
+                                for (int q = 0; q < wolf.Length; q++)
                                 {
                                     generujWolf = Random.Range(0, 2);
 
@@ -572,7 +572,7 @@ public class GameController : MonoBehaviour
     {
         if (!showHrozba)
         {
-            for (int y = 0; y < 5; y++)
+            for (int y = 0; y < hrozba.Length; y++)
             {
                 hrozba[y].gameObject.SetActive(false);
             }
