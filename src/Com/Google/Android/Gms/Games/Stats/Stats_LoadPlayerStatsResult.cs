@@ -5,7 +5,7 @@ namespace Com.Google.Android.Gms.Games.Stats
 	/// <summary>
 	/// Result of loadPlayerStats. getPlayerStats returns the loaded stats.
 	/// </summary>
-	public interface Stats_LoadPlayerStatsResult : global::Com.Google.Android.Gms.Common.Api.Result
+	public interface Stats_LoadPlayerStatsResult : Result
 	{
 		PlayerStats getPlayerStats();
 	}
