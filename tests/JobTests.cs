@@ -4,12 +4,12 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job of ../shared/JOBS.md, played through the example's scene and commands.
+/// One test for each of the game's jobs, played through the example's scene and commands.
 /// </summary>
 public class JobTests : GameTest
 {
     [Fact]
-    public void J01_StartShowsTheMenuAndSavesTheDefaults()
+    public void StartShowsTheMenuAndSavesTheDefaults()
     {
         Do("");
 
@@ -27,7 +27,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J02_ARunCountsMetresAndSendsWolvesObstaclesAndACoin()
+    public void ARunCountsMetresAndSendsWolvesObstaclesAndACoin()
     {
         Do("wait 0.1");
         float treeZ = Find("Tree(Clone)").transform.position.z;
@@ -49,7 +49,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J03_ButtonsSteerThePig()
+    public void ButtonsSteerThePig()
     {
         Run();
 
@@ -61,7 +61,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J04_SwipesSteerThePig()
+    public void SwipesSteerThePig()
     {
         Do("control");
         Run();
@@ -74,7 +74,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J05_ACoinIsCollected()
+    public void ACoinIsCollected()
     {
         Run();
         Place("Coin", -1.5f);
@@ -88,7 +88,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J06_AHitCostsALifeAndTheNextOneKills()
+    public void AHitCostsALifeAndTheNextOneKills()
     {
         Run();
         Place("wolf", 3);
@@ -113,7 +113,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J07_AWatchedAdContinuesTheRunOnceAndGivesTheNextRunTwoLives()
+    public void AWatchedAdContinuesTheRunOnceAndGivesTheNextRunTwoLives()
     {
         Run();
         Die();
@@ -136,7 +136,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J08_SoundTurnsOffAndOn()
+    public void SoundTurnsOffAndOn()
     {
         Do("sound");
         Assert.Equal(0, PlayerPrefs.GetInt("sound"));
@@ -151,7 +151,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J09_ControlTurnsToSwipes()
+    public void ControlTurnsToSwipes()
     {
         Do("control", "play");
 
@@ -163,7 +163,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J10_ACharacterIsBoughtAndRuns()
+    public void ACharacterIsBoughtAndRuns()
     {
         PlayerPrefs.SetInt("coins", 30);
         Do("characters", "back");
@@ -181,7 +181,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J11_PauseStopsTheRunAndResumeGoesOnWithoutABurst()
+    public void PauseStopsTheRunAndResumeGoesOnWithoutABurst()
     {
         Run();
         Do("pause", "wait 3");
@@ -200,7 +200,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J12_LinksOpenTheirAddresses()
+    public void LinksOpenTheirAddresses()
     {
         Do("store1", "store2", "store3", "facebook", "twitter", "instagram");
 
@@ -209,7 +209,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J13_ANewBestIsReportedToPlayGames()
+    public void ANewBestIsReportedToPlayGames()
     {
         Run();
         GameController.scoreDistance = 30;
@@ -223,7 +223,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J14_TheBackKeyQuits()
+    public void TheBackKeyQuits()
     {
         Do("key escape");
 
@@ -231,7 +231,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J15_TheFrameTimeIsShown()
+    public void TheFrameTimeIsShown()
     {
         Do("wait 1");
 
