@@ -118,14 +118,14 @@ public class PlayerController : MonoBehaviour
                             float deltaX = initialTouch.position.x - touch.position.x;
                             float deltaY = initialTouch.position.y - touch.position.y;
                             distance     = Mathf.Sqrt((deltaX * deltaX) + (deltaY * deltaY));
-                            bool swipel  = Mathf.Abs(deltaX) > Mathf.Abs(deltaY);
+                            bool lateral = Mathf.Abs(deltaX) > Mathf.Abs(deltaY);
 
                             // The swipe must cover more than 100 pixels. hasSwiped allows one
                             // action per touch until it ends. A downward swipe still uses up the
                             // touch.
                             if (distance > 100F)
                             {
-                                if (swipel)
+                                if (lateral)
                                 {
                                     if (deltaX > 0)
                                     {
